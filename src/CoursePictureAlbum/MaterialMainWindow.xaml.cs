@@ -39,8 +39,7 @@ namespace Drabenex.Course.CoursePictureAlbum
         }
 
         /// <summary>
-        /// Only opened when Owner is "true". It writes a GUID-named temp file holding
-        /// "LocalCourse|" plus the chosen path, then hides the window and waits.
+        /// Only opened when Owner is "true". The chosen package is handed over to the host.
         /// </summary>
         void tbChooseLocal_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
@@ -50,19 +49,28 @@ namespace Drabenex.Course.CoursePictureAlbum
             bool? result = openFileDialog1.ShowDialog();
             if ((bool)result)
             {
-                // The temp folder may not exist yet, and File.CreateText would fail without it.
-                if (!Directory.Exists(AppUtil.AppoobImageTempPath))
-                { Directory.CreateDirectory(AppUtil.AppoobImageTempPath); }
-
-                string append = AppUtil.AppoobImageTempPath + Guid.NewGuid().ToString();
-                using (StreamWriter sw = File.CreateText(append))
-                {
-                    sw.Write("LocalCourse|" + openFileDialog1.FileName);
-                }
-
-                Application.Current.MainWindow.Hide();
-                HideMe(append);
+                HandOverCourse(openFileDialog1.FileName);
             }
+        }
+
+        /// <summary>
+        /// Writes a GUID-named temp file holding "LocalCourse|" plus the package path, then hides
+        /// the window and waits for the host.
+        /// </summary>
+        public void HandOverCourse(string fileName)
+        {
+            // The temp folder may not exist yet, and File.CreateText would fail without it.
+            if (!Directory.Exists(AppUtil.AppoobImageTempPath))
+            { Directory.CreateDirectory(AppUtil.AppoobImageTempPath); }
+
+            string append = AppUtil.AppoobImageTempPath + Guid.NewGuid().ToString();
+            using (StreamWriter sw = File.CreateText(append))
+            {
+                sw.Write("LocalCourse|" + fileName);
+            }
+
+            Application.Current.MainWindow.Hide();
+            HideMe(append);
         }
 
         /// <summary>
