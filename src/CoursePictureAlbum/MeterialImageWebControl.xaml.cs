@@ -54,7 +54,7 @@ namespace Drabenex.Course.CoursePictureAlbum
         /// </summary>
         public void SetWpWidth()
         {
-            wp.Width = Math.Max(0, AppUtil.AppWidth - SystemParameters.VerticalScrollBarWidth);
+            wp.Width = AppUtil.AppWidth - SystemParameters.VerticalScrollBarWidth;
         }
 
         private FrameworkElement CreateTile(TempletInfo templet)
