@@ -161,8 +161,8 @@ namespace Drabenex.Course.CoursePictureAlbum
                 {
                     // The position is worked out from the current size before the window shrinks
                     // to 1000×727. For example, a width of 1920 gives Left 460.
-                    double screenLeft = (Application.Current.MainWindow.Width - 1000) / 2;
-                    double screenTop = (Application.Current.MainWindow.Height - 727) / 2;
+                    double screenLeft = (Application.Current.MainWindow.ActualWidth - 1000) / 2;
+                    double screenTop = (Application.Current.MainWindow.ActualHeight - 727) / 2;
                     Application.Current.MainWindow.WindowState = System.Windows.WindowState.Normal;
                     Application.Current.MainWindow.Width = 1000;
                     Application.Current.MainWindow.Height = 727;
