@@ -80,7 +80,7 @@ namespace Drabenex.Course.CoursePictureAlbum
         private void HideMe(string temppath)
         {
             DispatcherTimer timer = new DispatcherTimer();
-            timer.Tick += (x, xx) =>
+            timer.Tick += (sender, e) =>
             {
                 if (File.Exists(temppath) == false)
                 {
