@@ -63,14 +63,14 @@ namespace Drabenex.Course.CoursePictureAlbum
             if (!Directory.Exists(AppUtil.AppoobImageTempPath))
             { Directory.CreateDirectory(AppUtil.AppoobImageTempPath); }
 
-            string append = AppUtil.AppoobImageTempPath + Guid.NewGuid().ToString();
-            using (StreamWriter sw = File.CreateText(append))
+            string temppath = AppUtil.AppoobImageTempPath + Guid.NewGuid().ToString();
+            using (StreamWriter sw = File.CreateText(temppath))
             {
                 sw.Write("LocalCourse|" + fileName);
             }
 
             Application.Current.MainWindow.Hide();
-            HideMe(append);
+            HideMe(temppath);
         }
 
         /// <summary>
