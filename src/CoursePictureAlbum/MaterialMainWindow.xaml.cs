@@ -197,7 +197,7 @@ namespace Drabenex.Course.CoursePictureAlbum
             System.Diagnostics.Process.GetCurrentProcess().Kill();
         }
 
-        static DateTime? _lastClickTime = new DateTime?();
+        static DateTime? _lastClickTime = null;
         /// <summary>
         /// Milliseconds allowed between two title-bar presses for them to count as a double-click.
         /// </summary>
